@@ -127,7 +127,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Behaviours()) Call(b, "Update");
             foreach (Routine r in routines.ToArray())
             {
-                if (routines.Contains(r) && r.due <= Time.now + Early && r.owner.gameObject.activeInHierarchy && !r.Advance()) routines.Remove(r);
+                if (routines.Contains(r) && r.due <= Time.now + Early && !r.Advance()) routines.Remove(r);
             }
             foreach (Animator animator in Active().SelectMany(g => g.components.OfType<Animator>())) animator.normalizedTime += Time.deltaTime;
             foreach (var d in destroys.Where(d => d.at <= Time.now + Early).ToArray())
