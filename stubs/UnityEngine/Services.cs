@@ -46,8 +46,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1;
-        // The length of a frame, one fixed step each; Host sets it.
-        public static float fixedDeltaTime = 0.02f;
+        // The length of a frame, one fixed step each.
+        internal const float fixedDeltaTime = 0.02f;
         public static float deltaTime => fixedDeltaTime * timeScale;
         // Scaled time since the host's run began.
         internal static double now;
