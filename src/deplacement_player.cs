@@ -131,33 +131,33 @@ public class deplacement_player : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.LeftShift) && isCrouching == false && isHide == false)
             {
                 isSprinting = true;
-                // Sprint adds vitesseSprint; the matching release or hide subtracts it, so each
-                // start needs exactly one end.
-                v_deplacement += vitesseSprint;
+                // Sprint adds v_sprint; the matching release or hide subtracts it, so each start
+                // needs exactly one end.
+                v_deplacement += v_sprint;
             }
             else if (Input.GetKeyUp(KeyCode.LeftShift) && isSprinting == true || isHide == true && isSprinting == true)
             {
                 isSprinting = false;
-                v_deplacement -= vitesseSprint;
+                v_deplacement -= v_sprint;
             }
 
 
             // ramper
-            if ((Input.GetKeyDown(KeyCode.S) || Input.GetKeyDown(KeyCode.LeftControl)) && isSprinting == false && isHide == false)
+            if ((Input.GetKeyDown(KeyCode.S) || Input.GetKeyDown(KeyCode.LeftControl)) && isCrouching == false && isSprinting == false && isHide == false)
             {
                 isCrouching = true;
                 fiston.transform.localPosition = new Vector3(fiston.transform.localPosition.x, -0.56f, 0);
                 // Crouching halves the capsule height and lowers child 0; standing doubles it
                 // back.
                 CapsuleCollider.size = new Vector2(CapsuleCollider.size.x, CapsuleCollider.size.y/2);
-                v_deplacement -= vitesseRamper;
+                v_deplacement -= v_ramper;
             }
             else if ((Input.GetKeyUp(KeyCode.S) || Input.GetKeyUp(KeyCode.LeftControl)) && isCrouching == true || isHide == true && isCrouching == true)
             {
                 isCrouching = false;
                 fiston.transform.localPosition = new Vector3(fiston.transform.localPosition.x, -1.16f, 0);
                 CapsuleCollider.size = new Vector2(CapsuleCollider.size.x, CapsuleCollider.size.y * 2);
-                v_deplacement += vitesseRamper;
+                v_deplacement += v_ramper;
                 // Lifted by 0.5 on standing so the taller capsule does not start inside the floor.
                 transform.position = new Vector3(transform.position.x, transform.position.y + 0.5f, 0);
             }
@@ -189,14 +189,14 @@ public class deplacement_player : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets the working speeds back to the base values or to zero; it does not clear the
-    /// isSprinting or isCrouching flags.
+    /// Sets the working speeds back to the base values, with an active sprint or crouch still
+    /// counted, or to zero; it does not clear the isSprinting or isCrouching flags.
     /// </summary>
     public void toogleMouvementActive(bool active)
     {
         if (active == true)
         {
-            v_deplacement = vitesseDeplacement;
+            v_deplacement = vitesseDeplacement + (isSprinting ? vitesseSprint : 0) - (isCrouching ? vitesseRamper : 0);
             v_sprint = vitesseSprint;
             v_ramper = vitesseRamper;
         }

@@ -66,7 +66,9 @@ public class main_broyeur : MonoBehaviour
                 }
                 isBroyeurDesactivate = false;
                 // Restarting spawning here is required: the running coroutine stops rescheduling
-                // itself once the grinder is off.
+                // itself once the grinder is off. One still waiting is stopped first, so that only
+                // one chain runs.
+                StopCoroutine("spawnNewCaptif");
                 StartCoroutine("spawnNewCaptif");
                 tapisHaut1.GetComponent<main_tapis>().isWorking = true;
                 tapisHaut2.GetComponent<main_tapis>().isWorking = true;
@@ -98,8 +100,7 @@ public class main_broyeur : MonoBehaviour
             Instantiate(captifReference, spawn1.transform.position, Quaternion.Euler(0, 0, 0));
         }
         yield return new WaitForSeconds(3f);
-        // Rescheduling only while active ends the chain when switched off; turning off and back on
-        // within a cycle can leave two chains running.
+        // Rescheduling only while active ends the chain when switched off.
         if (!isBroyeurDesactivate)
         {
             Instantiate(captifReference, spawn2.transform.position, Quaternion.Euler(0, 180, 0));

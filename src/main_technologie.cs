@@ -169,6 +169,7 @@ public class main_technologie : MonoBehaviour
         }
         inChoosingMecanism = false;
         inTechno = false;
+        menuTuto.SetActive(false);
         player.GetComponent<deplacement_player>().toogleMouvementActive(true);
     }
     public void startControlTechno()

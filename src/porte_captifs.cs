@@ -1,13 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Captive door: E inside the trigger plays the open animation and frees a captive at the door.
+/// Captive door: E inside the trigger plays the open animation and frees a captive at the door,
+/// once; later presses do nothing.
 /// </summary>
 public class porte_captifs : MonoBehaviour
 {
     private Animator anim;
 
     private bool isPlayerOnTrigger;
+    private bool isOpen;
 
     public GameObject captifReference;
 
@@ -16,14 +18,15 @@ public class porte_captifs : MonoBehaviour
     {
         anim = GetComponent<Animator>();
         isPlayerOnTrigger = false;
+        isOpen = false;
     }
 
     // Update is called once per frame
     void Update()
     {
-        // No open flag is kept, so every E press while inside spawns another captive.
-        if ((Input.GetKeyDown(KeyCode.E)) && isPlayerOnTrigger && GameManager.IsInputEnabled)
+        if ((Input.GetKeyDown(KeyCode.E)) && isPlayerOnTrigger && !isOpen && GameManager.IsInputEnabled)
         {
+            isOpen = true;
             anim.Play("ouvert");
             // Z is forced to 0 to keep the captive on the 2D gameplay plane.
             Instantiate(captifReference, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.Euler(0, 0, 0));

@@ -33,6 +33,18 @@ public class GrinderTests : GameTest
     }
 
     [Fact]
+    public void SwitchingTheGrinderOffAndOnWithinAWaitKeepsOneSpawnChain()
+    {
+        Host.Wait(1);
+        UseAt("Broyeur");
+        Host.Tap(KeyCode.E);
+        Host.Wait(2.1f);
+        Assert.Null(GameObject.Find("Captif(Clone)"));
+        Host.Wait(1);
+        Assert.NotNull(GameObject.Find("Captif(Clone)"));
+    }
+
+    [Fact]
     public void ACaptiveFallingInIsDestroyedWithASplash()
     {
         Host.Wait(3.05f);
@@ -105,7 +117,7 @@ public class GrinderTests : GameTest
     }
 
     [Fact]
-    public void CaptiveDoorFreesOneCaptivePerE()
+    public void CaptiveDoorOpensOnceAndFreesOneCaptive()
     {
         GameObject door = UseAt("Porte captifs");
         Assert.True(InState(door, "ouvert"));
@@ -114,7 +126,7 @@ public class GrinderTests : GameTest
         freed.name = "freed";
         Assert.Null(GameObject.Find("Captif(Clone)"));
         Host.Tap(KeyCode.E);
-        Assert.NotNull(GameObject.Find("Captif(Clone)"));
+        Assert.Null(GameObject.Find("Captif(Clone)"));
     }
 
     [Fact]

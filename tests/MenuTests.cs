@@ -79,6 +79,7 @@ public class MenuTests : GameTest
         Assert.True(phone.inTechno);
         Host.Tap(KeyCode.Escape);
         Assert.False(phone.inTechno);
+        Assert.False(menuTuto.activeSelf);
         Assert.Equal(1, Time.timeScale);
         Assert.False(menuPause.activeSelf);
 

@@ -6,6 +6,8 @@ public class PhoneTests : GameTest
     [Fact]
     public void PhoneShowsTheTutorialThenTheListAndTriggersTheSelectedDevice()
     {
+        Host.Press(KeyCode.LeftShift);
+        Host.Step();
         Host.Tap(KeyCode.A);
         Assert.True(menuTuto.activeSelf);
         Assert.Equal("tuto_bouton", menuTuto.transform.GetChild(1).GetComponent<UnityEngine.UI.Image>().sprite.name);
@@ -25,9 +27,17 @@ public class PhoneTests : GameTest
         Assert.True(Get<main_ascenseur>("tab1_ascenseur_1").audioStart.isPlaying);
         Host.Wait(0.3f);
         Assert.Equal(1, Alpha("tab1_ascenseur_1"));
+        Host.Release(KeyCode.LeftShift);
         Host.Press(KeyCode.RightArrow);
         Host.Step(2);
         Assert.Equal(5, body.velocity.x);
+
+        Host.Press(KeyCode.S);
+        Host.Step();
+        Host.Tap(KeyCode.A);
+        Host.Release(KeyCode.S);
+        Host.Step(2);
+        Assert.Equal(0, body.velocity.x);
     }
 
     [Fact]

@@ -22,10 +22,13 @@ public class PlayerTests : GameTest
         Host.Release(KeyCode.LeftShift);
 
         Host.Press(KeyCode.S);
+        Host.Step();
+        Host.Press(KeyCode.LeftControl);
         Host.Step(2);
         Assert.Equal(-2.5f, body.velocity.x);
         Assert.Equal(1.15f, player.GetComponent<CapsuleCollider2D>().size.y, 3);
         Host.Release(KeyCode.S);
+        Host.Release(KeyCode.LeftControl);
         Host.Release(KeyCode.LeftArrow);
         Host.Step(2);
         Assert.Equal(2.3f, player.GetComponent<CapsuleCollider2D>().size.y, 3);
