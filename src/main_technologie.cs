@@ -25,7 +25,7 @@ public class main_technologie : MonoBehaviour
 
     private GameObject player;
     private Animator animPlayer;
-    private bool canBeHide;
+    private bool isHide;
 
     private GameObject menuTuto;
     public Sprite tuto_porte;
@@ -47,7 +47,7 @@ public class main_technologie : MonoBehaviour
         hasViewTuto = new bool[5];
         player = GameObject.Find("Player");
         animPlayer = player.GetComponent<Animator>();
-        canBeHide = false;
+        isHide = false;
         menuTuto = GameObject.Find("Menu_Tuto");
         menuTuto.SetActive(false);
     }
@@ -59,9 +59,9 @@ public class main_technologie : MonoBehaviour
         {
             if (Input.GetKeyDown(KeyCode.A))
             {
-                canBeHide = player.GetComponent<MainPlayer>().isHide;
+                isHide = player.GetComponent<MainPlayer>().isHide;
                 // The phone cannot be used while the player is hidden.
-                if (!canBeHide)
+                if (!isHide)
                 {
                     animPlayer.SetBool("isTelephoning", true);
                     animPlayer.Play("Sortir telephone");
